@@ -7,6 +7,8 @@ using UnityEngine;
 [Serializable]
 public partial class DeadTime : MonoBehaviour
 {
+    public float deadTime;
+
     /// <summary>
     /// 初期化時に呼ばれ、指定された時間後にこのゲームオブジェクトを破壊する
     /// </summary>

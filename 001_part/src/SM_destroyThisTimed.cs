@@ -7,6 +7,8 @@ using UnityEngine;
 [Serializable]
 public partial class SM_destroyThisTimed : MonoBehaviour
 {
+    public float destroyTime;
+
     /// <summary>
     /// 初期化時の設定
     /// </summary>

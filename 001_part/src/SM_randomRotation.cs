@@ -7,6 +7,10 @@ using UnityEngine;
 [Serializable]
 public partial class SM_randomRotation : MonoBehaviour
 {
+    public float rotationMaxX;
+    public float rotationMaxY;
+    public float rotationMaxZ;
+
     /// <summary>
     /// 初期化時の設定
     /// </summary>

@@ -412,8 +412,8 @@ public class CharacterControl : MonoBehaviour
 			// The turn happens before the tutorial check, so a rejected tap still turns the hero.
 			transform.rotation = Quaternion.Euler(new Vector3(0, 90, 0));
 			if (StaticVariables.tutoShown == "false") {
-				// The tap-right tutorial step is the one whose direction is none.
-				if (GameManager._instance._tutoManager._direction == direcctionForTuto.none) {
+				// The tap-right tutorial step is the one whose direction is tap.
+				if (GameManager._instance._tutoManager._direction == direcctionForTuto.tap) {
 					GameManager._instance._tutoManager.ClearTextAndImage ();
 				} else {
 					return;

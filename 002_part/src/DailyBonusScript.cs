@@ -10,11 +10,11 @@ public class DailyBonusScript : MonoBehaviour {
 	// Use this for initialization
 
 	void Awake () {
-		if (!PlayerPrefs.HasKey (GlobalVariables._dailyBonusStrin)) { //when it is 1st time
-			GlobalVariables.isDailyBonusAvaliable=true;
-			PlayerPrefs.SetString(GlobalVariables._dailyBonusStrin,DateTime.Today.ToString());
-			PlayerPrefs.SetInt(GlobalVariables._dailyBonusDaysCount,1);
-			PlayerPrefs.SetInt(GlobalVariables._dailyBonusClaimed,0); //_dailyBonusClaimed 1 means claimed,0 means not claimed
+		if (!PlayerPrefs.HasKey (StaticVariables._dailyBonusStrin)) { //when it is 1st time
+			StaticVariables.isDailyBonusAvaliable=true;
+			PlayerPrefs.SetString(StaticVariables._dailyBonusStrin,DateTime.Today.ToString());
+			PlayerPrefs.SetInt(StaticVariables._dailyBonusDaysCount,1);
+			PlayerPrefs.SetInt(StaticVariables._dailyBonusClaimed,0); //_dailyBonusClaimed 1 means claimed,0 means not claimed
 			
 
 		}
@@ -23,46 +23,46 @@ public class DailyBonusScript : MonoBehaviour {
 			DateTime cur_date = DateTime.Today;
 			// The stored date is always midnight from DateTime.Today, so the difference is a whole
 			// number of days.
-			DateTime last_date = DateTime.Parse(PlayerPrefs.GetString(GlobalVariables._dailyBonusStrin));
+			DateTime last_date = DateTime.Parse(PlayerPrefs.GetString(StaticVariables._dailyBonusStrin));
 			
 			// Get duration
 			TimeSpan dayDif = cur_date - last_date;
 			
-			int current_Daycount=PlayerPrefs.GetInt(GlobalVariables._dailyBonusDaysCount);
+			int current_Daycount=PlayerPrefs.GetInt(StaticVariables._dailyBonusDaysCount);
 			
 			// Exactly one day later extends the streak, e.g. count 2 on Monday becomes 3 on
 			// Tuesday.
 			if(dayDif.TotalDays ==1)//when it is next day
 			{
 				current_Daycount=current_Daycount+1;
-				GlobalVariables.isDailyBonusAvaliable=true;
-				PlayerPrefs.SetInt(GlobalVariables._dailyBonusClaimed,0);//reset claimed flag
+				StaticVariables.isDailyBonusAvaliable=true;
+				PlayerPrefs.SetInt(StaticVariables._dailyBonusClaimed,0);//reset claimed flag
 				
 			}
 			else if(dayDif.TotalDays <= 0) //when it is same day
 			{
-				if(PlayerPrefs.GetInt(GlobalVariables._dailyBonusClaimed)==0)
+				if(PlayerPrefs.GetInt(StaticVariables._dailyBonusClaimed)==0)
 				{
-					GlobalVariables.isDailyBonusAvaliable=true;
+					StaticVariables.isDailyBonusAvaliable=true;
 				}
 				else
 				{
-					GlobalVariables.isDailyBonusAvaliable=false;
+					StaticVariables.isDailyBonusAvaliable=false;
 				}
 				
 			}
 			else //when game not opened in between days
 			{
 				
-				PlayerPrefs.SetInt(GlobalVariables._dailyBonusClaimed,0);
+				PlayerPrefs.SetInt(StaticVariables._dailyBonusClaimed,0);
 				current_Daycount=1;
-				GlobalVariables.isDailyBonusAvaliable=true;
+				StaticVariables.isDailyBonusAvaliable=true;
 			}
 			
 			// Saving today every launch means the next comparison is against the most recent open,
 			// not the last claim.
-			PlayerPrefs.SetString(GlobalVariables._dailyBonusStrin,cur_date.ToString());
-			PlayerPrefs.SetInt(GlobalVariables._dailyBonusDaysCount,current_Daycount);
+			PlayerPrefs.SetString(StaticVariables._dailyBonusStrin,cur_date.ToString());
+			PlayerPrefs.SetInt(StaticVariables._dailyBonusDaysCount,current_Daycount);
 		}
 	}
 }

@@ -16,8 +16,8 @@ public class DailyBonusUIHandler : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		mi_dayCount = PlayerPrefs.GetInt(GlobalVariables._dailyBonusDaysCount);
-		mi_claimed = PlayerPrefs.GetInt(GlobalVariables._dailyBonusClaimed);
+		mi_dayCount = PlayerPrefs.GetInt(StaticVariables._dailyBonusDaysCount);
+		mi_claimed = PlayerPrefs.GetInt(StaticVariables._dailyBonusClaimed);
 		
 		Debug.Log ("mi_claimed: " + mi_claimed);
 		if (mi_claimed == 0) {
@@ -46,7 +46,7 @@ public class DailyBonusUIHandler : MonoBehaviour {
 			
 		}
 
-		int continuousDayCount = PlayerPrefs.GetInt(GlobalVariables._dailyBonusDaysCount);
+		int continuousDayCount = PlayerPrefs.GetInt(StaticVariables._dailyBonusDaysCount);
 		// Streaks past day 5 keep showing the day-5 card, so a day-6 claim never reaches its own
 		// button.
 		if (continuousDayCount > 5) {
@@ -75,7 +75,7 @@ public class DailyBonusUIHandler : MonoBehaviour {
 				mi_claimed = 1;
 				// Saving the claimed flag before adding coins keeps a repeat press on the same day
 				// from paying twice.
-				PlayerPrefs.SetInt (GlobalVariables._dailyBonusClaimed,mi_claimed);
+				PlayerPrefs.SetInt (StaticVariables._dailyBonusClaimed,mi_claimed);
 				PlayerPrefs.SetInt(playerprefsStrings.totalScore.ToString(), PlayerPrefs.GetInt(playerprefsStrings.totalScore.ToString()) + 100);
 				
 			}
@@ -86,7 +86,7 @@ public class DailyBonusUIHandler : MonoBehaviour {
 				_ButtonImg[1].gameObject.SetActive(false);
 				_dailyBonus.gameObject.SetActive(false);
 				mi_claimed = 1;
-				PlayerPrefs.SetInt (GlobalVariables._dailyBonusClaimed,mi_claimed);
+				PlayerPrefs.SetInt (StaticVariables._dailyBonusClaimed,mi_claimed);
 				// Rewards by day: 100, 250, 250, 500, 750, 1000 coins added to the total score.
 				PlayerPrefs.SetInt(playerprefsStrings.totalScore.ToString(), PlayerPrefs.GetInt(playerprefsStrings.totalScore.ToString()) + 250);
 				
@@ -98,7 +98,7 @@ public class DailyBonusUIHandler : MonoBehaviour {
 				_ButtonImg[2].gameObject.SetActive(false);
 				_dailyBonus.gameObject.SetActive(false);
 				mi_claimed = 1;
-				PlayerPrefs.SetInt (GlobalVariables._dailyBonusClaimed,mi_claimed);
+				PlayerPrefs.SetInt (StaticVariables._dailyBonusClaimed,mi_claimed);
 				PlayerPrefs.SetInt(playerprefsStrings.totalScore.ToString(), PlayerPrefs.GetInt(playerprefsStrings.totalScore.ToString()) + 250);
 				
 			}
@@ -109,7 +109,7 @@ public class DailyBonusUIHandler : MonoBehaviour {
 				_ButtonImg[3].gameObject.SetActive(false);
 				_dailyBonus.gameObject.SetActive(false);
 				mi_claimed = 1;
-				PlayerPrefs.SetInt (GlobalVariables._dailyBonusClaimed,mi_claimed);
+				PlayerPrefs.SetInt (StaticVariables._dailyBonusClaimed,mi_claimed);
 				PlayerPrefs.SetInt(playerprefsStrings.totalScore.ToString(), PlayerPrefs.GetInt(playerprefsStrings.totalScore.ToString()) + 500);
 				
 			}
@@ -120,7 +120,7 @@ public class DailyBonusUIHandler : MonoBehaviour {
 				_ButtonImg[4].gameObject.SetActive(false);
 				_dailyBonus.gameObject.SetActive(false);
 				mi_claimed = 1;
-				PlayerPrefs.SetInt (GlobalVariables._dailyBonusClaimed,mi_claimed);
+				PlayerPrefs.SetInt (StaticVariables._dailyBonusClaimed,mi_claimed);
 				PlayerPrefs.SetInt(playerprefsStrings.totalScore.ToString(), PlayerPrefs.GetInt(playerprefsStrings.totalScore.ToString()) + 750);
 				
 			}
@@ -132,7 +132,7 @@ public class DailyBonusUIHandler : MonoBehaviour {
 				_ButtonImg[5].gameObject.SetActive(false);
 				_dailyBonus.gameObject.SetActive(false);
 				mi_claimed = 1;
-				PlayerPrefs.SetInt (GlobalVariables._dailyBonusClaimed,mi_claimed);
+				PlayerPrefs.SetInt (StaticVariables._dailyBonusClaimed,mi_claimed);
 				PlayerPrefs.SetInt(playerprefsStrings.totalScore.ToString(), PlayerPrefs.GetInt(playerprefsStrings.totalScore.ToString()) + 1000);
 				
 			}

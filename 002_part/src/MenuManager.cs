@@ -13,20 +13,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
-public enum Pages
-{
-    Menu,
-    LevlSelection,
-    ThemeSelection,
-    Settings,
-    Store,
-    Upgrades,
-    StrengthSel,
-    JacketSel,
-    GloseSel,
-    TatooSel,
-}
-
 public class MenuManager : MonoBehaviour 
 {
 	/// <summary>

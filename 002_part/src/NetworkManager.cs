@@ -237,8 +237,8 @@ public class NetworkManager : MonoBehaviour
         Network.RemoveRPCs(player);
         Network.DestroyPlayerObjects(player);
 
-        // Set before LoadLevel so that it already holds Menu when the Loading scene starts.
-        LevelProgress.loadLevelName = "Menu";
+        // Set before LoadLevel so that it already holds NewMenu when the Loading scene starts.
+        LevelProgress.loadLevelName = "NewMenu";
         Application.LoadLevel("Loading");
     }
 
@@ -246,7 +246,7 @@ public class NetworkManager : MonoBehaviour
     void OnDisconnectedFromServer(NetworkDisconnection info)
     {
         // The client returns to the menu whenever the connection ends, whichever side closed it.
-        LevelProgress.loadLevelName = "Menu";
+        LevelProgress.loadLevelName = "NewMenu";
         Application.LoadLevel("Loading");
     }
 

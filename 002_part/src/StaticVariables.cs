@@ -42,9 +42,9 @@ public static class StaticVariables
     public static string unlockedJackets;
     public static string tutoShown;
 
-    public static string _dailyBonusDaysCount;
-    public static string _dailyBonusStrin;
-    public static string _dailyBonusClaimed;
+    public static string _dailyBonusDaysCount = "DailyBonusDaysCount";
+    public static string _dailyBonusStrin = "DailyBonusDate";
+    public static string _dailyBonusClaimed = "DailyBonusClaimed";
 
     public static bool isDailyBonusAvaliable;
 }

@@ -117,7 +117,11 @@ public enum Pages
     Store,
     levelComplete,
     levelFail,
-    coinStore
+    coinStore,
+    StrengthSel,
+    JacketSel,
+    GloseSel,
+    TatooSel
 }
 
 public enum upgradePageList
