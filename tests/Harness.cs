@@ -30,7 +30,7 @@ public abstract class Harness
 		AudioListener.volume = 1f;
 	}
 
-	protected static void Load(string scene) { Assert.True(Engine.LoadScene(scene)); }
+	protected static void Load(string scene) { Assert.True(Engine.LoadScene(scene)); Engine.Step(); }
 	protected static void Wait(float seconds) { Engine.Wait(seconds); }
 	protected static GameObject Find(string name) { return Program.Find(name); }
 	protected static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
