@@ -17,7 +17,9 @@ public static class Program
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
-			string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			// A name with spaces is written in double quotes.
+			string[] words = System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|(\\S+)")
+				.Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
 			if (words.Length == 0 || words[0].StartsWith("#")) continue;
 			if (words[0] == "quit") break;
 			try { Console.WriteLine(Run(words)); }
