@@ -284,6 +284,11 @@ public class JobTests : Harness
 		player.TakeInputSwipe(swipes.right);
 		Wait(1.5f);
 		Assert.Equal("Swipe RightUp", Text("textTuto"));
+		player.TakeInputSwipe(swipes.right);
+		Wait(1.5f);
+		player.TakeInputSwipe(swipes.up);
+		Wait(1.5f);
+		Assert.Equal("Swipe RightUp", Text("textTuto"));
 		player.upAlso = true;
 		player.TakeInputSwipe(swipes.right);
 		Wait(1.5f);

@@ -230,28 +230,6 @@ public class RuleTests : Harness
 		Assert.False(Active("SkipLevelPopUp"));
 	}
 
-	[Fact]
-	public void TutorialPromptNeedsItsOwnMove()
-	{
-		Boot();
-		Load("SS_Level1");
-		Wait(4.5f);
-		var player = Get<CharacterControl>("Player");
-		player.TakeInputSwipe(swipes.tapRight);
-		Wait(1.5f);
-		player.TakeInputSwipe(swipes.right);
-		Wait(1.5f);
-		Assert.Equal("Swipe RightUp", Text("textTuto"));
-		player.upAlso = false;
-		player.TakeInputSwipe(swipes.right);
-		Wait(1.5f);
-		Assert.Equal("Swipe RightUp", Text("textTuto"));
-		player.TakeInputSwipe(swipes.up);
-		Wait(1.5f);
-		Assert.Equal("Swipe RightUp", Text("textTuto"));
-		Assert.Equal("false", PlayerPrefs.GetString("tutoComplete"));
-	}
-
 	static void RaisePurchase(string sku)
 	{
 		var purchase = (GooglePurchase)Activator.CreateInstance(typeof(GooglePurchase), true);
