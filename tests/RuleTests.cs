@@ -230,10 +230,16 @@ public class RuleTests : Harness
 		Assert.False(Active("SkipLevelPopUp"));
 	}
 
-	static void RaisePurchase(string sku)
+	static GooglePurchase Purchase(string sku)
 	{
 		var purchase = (GooglePurchase)Activator.CreateInstance(typeof(GooglePurchase), true);
 		typeof(GooglePurchase).GetProperty("productId").SetValue(purchase, sku);
+		return purchase;
+	}
+
+	static void RaisePurchase(string sku)
+	{
+		GooglePurchase purchase = Purchase(sku);
 		var handler = (Action<GooglePurchase>)typeof(GoogleIABManager).GetField("purchaseSucceededEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
 		handler(purchase);
 	}
@@ -251,10 +257,8 @@ public class RuleTests : Harness
 		PlayerPrefs.SetInt("NoAdsBuy", 0);
 		log.GetStringBuilder().Clear();
 		Load("boot");
-		var purchase = (GooglePurchase)Activator.CreateInstance(typeof(GooglePurchase), true);
-		typeof(GooglePurchase).GetProperty("productId").SetValue(purchase, "com.real.robot.boxing.noads");
 		var query = (Action<List<GooglePurchase>, List<GoogleSkuInfo>>)typeof(GoogleIABManager).GetField("queryInventorySucceededEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-		query(new List<GooglePurchase> { purchase }, new List<GoogleSkuInfo>());
+		query(new List<GooglePurchase> { Purchase("com.real.robot.boxing.noads") }, new List<GoogleSkuInfo>());
 		Assert.Equal(1, PlayerPrefs.GetInt("NoAdsBuy"));
 		Wait(0.6f);
 		Assert.DoesNotContain("requestInterstital", log.ToString());
