@@ -68,14 +68,15 @@ public static class Program
 
 	/// <summary>
 	/// Sends METHOD to the component, as a button click or an animation event does; COMPONENT
-	/// GameObject reaches the object itself, and a METHOD that names a field sets it to ARG.
+	/// GameObject reaches the object itself, and a METHOD that names a field (static too) sets it to
+	/// ARG.
 	/// </summary>
 	public static string Call(GameObject go, string component, string method, string arg)
 	{
 		object target = component == "GameObject" ? (object)go : go.GetComponent(ComponentType(component));
 		if (target == null) throw new ArgumentException(go.name + " has no " + component);
 		Type type = target.GetType();
-		FieldInfo field = type.GetField(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		FieldInfo field = type.GetField(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
 		if (field != null)
 		{
 			field.SetValue(target, Convert(arg, field.FieldType));

@@ -143,7 +143,7 @@ public static class Scenes
 		Add<UnlockSetter>(Obj("UnlockSetter"));
 		GameObject bonus = Obj("DailyBonus", null, typeof(RectTransform));
 		Add<DailyBonusScript>(bonus);
-		Add<DailyBonusUIHandler>(bonus);
+		foreach (Image highlight in Add<DailyBonusUIHandler>(bonus)._HighLight) highlight.gameObject.SetActive(false);
 
 		GameObject jumpPoint = Obj("JumpPoint");
 		jumpPoint.transform.position = new Vector3(-2.29f, 29f, 14f);
@@ -255,13 +255,15 @@ public static class Scenes
 	static void Fight()
 	{
 		GameObject cam = Camera();
-		var follow = Add<CameraEffect>(cam);
+		var follow = cam.AddComponent<CameraEffect>();
 		follow.yOffset = 2f;
 		follow.distance = 6f;
 		Add<AudioManager>(Obj("AudioManager"));
 
 		GameObject player = Fighter(Obj("Player"));
+		player.GetComponent<CharacterControl>().isMineControl = true;
 		follow.target = Obj("CamTarget", player).transform;
+		Fill(follow);
 
 		GameObject managers = Obj("GameManager");
 		var game = managers.AddComponent<GameManager>();

@@ -44,6 +44,8 @@ public class JobTests : Harness
 		Assert.True(StaticVariables.isDailyBonusAvaliable);
 		Assert.True(Active("_dailyBonus"));
 		Assert.True(Active("_ButtonImg0"));
+		Assert.True(Active("_HighLight1"));
+		Assert.False(Active("_HighLight0"));
 		Call("DailyBonus", "DailyBonusUIHandler", "Claim", "1");
 		Call("DailyBonus", "DailyBonusUIHandler", "Claim", "1");
 		Assert.Equal(100, PlayerPrefs.GetInt("totalScore"));
@@ -123,12 +125,12 @@ public class JobTests : Harness
 		Wait(0.5f);
 		Assert.Equal(7, StaticVariables.selectedLevel);
 		Assert.True(Active("LevelSelectionPage"));
-		MenuManager.gotostore = true;
+		Call("Main Camera", "MenuManager", "gotostore", "true");
 		Load("NewMenu");
 		Wait(0.5f);
 		Assert.True(Active("StorePage"));
 		Assert.False(MenuManager.gotostore);
-		MenuManager.gotoUpgradePage = true;
+		Call("Main Camera", "MenuManager", "gotoUpgradePage", "true");
 		Load("NewMenu");
 		Wait(0.5f);
 		Assert.True(Active("UpgradePage"));
@@ -215,6 +217,7 @@ public class JobTests : Harness
 		Fight(0);
 		Assert.Equal(2, GameManager._instance.targetCount);
 		Assert.Equal(10, GameManager._instance.targetHits);
+		Assert.StartsWith("Target :", Text("target"));
 		Get<CharacterControl>("Player").TakeInputSwipe(swipes.tapRight);
 		Wait(0.1f);
 		Contact("handCollider1", EnemyManager._instance.selectedEnemy.name);
@@ -313,6 +316,12 @@ public class JobTests : Harness
 	public void Job12_InGameControls()
 	{
 		Fight(0);
+		float x = CharacterControl._instance.target.x;
+		Call("GameManager", "Buttons", "OnMoveRightDown");
+		Assert.Equal(x + 0.1f, CharacterControl._instance.target.x, 3);
+		Call("GameManager", "Buttons", "OnMoveLeftDown");
+		Call("GameManager", "Buttons", "OnMoveLeftDown");
+		Assert.Equal(x - 0.1f, CharacterControl._instance.target.x, 3);
 		Call("GameManager", "Buttons", "OnPauseClick");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Active("pauseUi"));
@@ -380,7 +389,10 @@ public class JobTests : Harness
 	[Fact]
 	public void Job15_MultiplayerHostsSyncsHitsAndLeaves()
 	{
-		Load("MultiPlayer");
+		Boot();
+		Call("Canvas", "Buttons", "OnMultiPLayerClick");
+		Engine.Step();
+		Assert.Equal("MultiPlayer", Engine.CurrentScene);
 		Assert.True(StaticVariables.multiPlayerGame);
 		Wait(4.3f);
 		Assert.Contains("Server Initialized", log.ToString());
@@ -459,11 +471,12 @@ public class JobTests : Harness
 		Wait(0.6f);
 		Assert.Equal(new Vector3(-2.29f, 30f, 16.5f), Find("Player").transform.position);
 		Call("Canvas", "Buttons", "OnSettingsClick");
+		Assert.Equal(Screen.width / 2f, Get<RectTransform>("SettingsPanel").anchoredPosition.x, 1);
 		Call("SettingsPage", "SettingsManager", "Sensitivity", "0.5");
 		Call("SettingsPage", "SettingsManager", "InvertYAxis");
 		Assert.True(Get<SettingsManager>("SettingsPage").invert);
 		Wait(0.6f);
-		Assert.Equal(Screen.width / 2f, Get<RectTransform>("SettingsPanel").anchoredPosition.x, 1);
+		Assert.Equal(0f, Get<RectTransform>("SettingsPanel").anchoredPosition.x, 1);
 		NoErrors();
 	}
 }

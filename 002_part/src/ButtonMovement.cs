@@ -41,8 +41,6 @@ public class ButtonMovement : MonoBehaviour {
 			}
 		}
 
-		_thisRECT.anchoredPosition = _tempPos;
-
 		Vector2 _pivotval = _thisRECT.pivot;
 		// With a pivot of exactly 1 the tween target becomes half the screen size instead of the
 		// original position.
@@ -54,6 +52,7 @@ public class ButtonMovement : MonoBehaviour {
 			yval = Screen.height / 2;
 		else
 			yval = _thisRECT.anchoredPosition.y;
+		_thisRECT.anchoredPosition = _tempPos;
 
 		iTween.MoveTo(gameObject, iTween.Hash("x", xval, "y", yval,    "easetype", _easeType ,"delay", delay, "time", time, "islocal", true));
 

@@ -46,8 +46,10 @@ public class NetworkManager : MonoBehaviour
 
         advancedSettings.username = "Player" + Random.Range(0, 99);
 
-        // Marks the session as online play for other scripts that read this flag.
+        // Marks the session as online play for other scripts that read this flag; online play has
+        // no tutorial.
         StaticVariables.multiPlayerGame = true;
+        StaticVariables.tutoShown = "true";
     }
 
     void OnDisable()
