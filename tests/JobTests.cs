@@ -125,6 +125,14 @@ public class JobTests : Harness
 		Wait(0.5f);
 		Assert.Equal(7, StaticVariables.selectedLevel);
 		Assert.True(Active("LevelSelectionPage"));
+		StaticVariables.selectedLevel = 9;
+		MenuManager.gotoLevelSelction = true;
+		Load("NewMenu");
+		Wait(0.5f);
+		Assert.True(Active("ThemeSelectionPage"));
+		Call("Canvas", "Buttons", "OnThemesBtn", "0");
+		Assert.Equal(0, StaticVariables.selectedLevel);
+		Assert.Equal("1", Text("levelNo"));
 		Call("Main Camera", "MenuManager", "gotostore", "true");
 		Load("NewMenu");
 		Wait(0.5f);
@@ -160,6 +168,8 @@ public class JobTests : Harness
 		Call("Canvas", "Buttons", "OnUpgradeSlection", "3");
 		Assert.Equal("f Connect To Unlock", Text("upgradeCost"));
 		Assert.True(Active("FConnectBtn"));
+		Call("Canvas", "Buttons", "OnUpgradeSlection", "1");
+		Assert.True(Active("Btn_Buy"));
 		Call("Canvas", "Buttons", "OnStrengthSelection");
 		Assert.Equal("600", Text("upgradeCost"));
 		NoErrors();

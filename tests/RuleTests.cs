@@ -47,6 +47,11 @@ public class RuleTests : Harness
 		score = PlayerPrefs.GetInt("totalScore");
 		Call("DailyBonus", "DailyBonusUIHandler", "Claim", "6");
 		Assert.Equal(score + 1000, PlayerPrefs.GetInt("totalScore"));
+
+		MenuWithBonus(1, 6, 1);
+		Assert.True(Active("_ButtonImg4"));
+		Call("DailyBonus", "DailyBonusUIHandler", "Claim", "5");
+		Assert.Equal(score + 1750, PlayerPrefs.GetInt("totalScore"));
 	}
 
 	[Fact]
@@ -221,6 +226,11 @@ public class RuleTests : Harness
 		Wait(3.2f);
 		Assert.Contains("Unlock All Levels Here", log.ToString());
 		Assert.False(Active("SkipLevelPopUp"));
+		StaticVariables.unlockedLevels = 1;
+		GameManager._instance.OnLevelFail();
+		Assert.Equal(0, GameManager.LevelFailCount2);
+		Wait(3.2f);
+		Assert.True(Active("SkipLevelPopUp"));
 
 		Fight(0);
 		StaticVariables.unlockedLevels = 2;

@@ -52,7 +52,7 @@ public class CharacterControl : MonoBehaviour
 	void OnDisable()
 	{
 
-		if (_instance != null)
+		if (_instance == this)
 		{
 
 			_instance = null;
@@ -234,7 +234,7 @@ public class CharacterControl : MonoBehaviour
 
 	public void TakeInputSwipe(swipes swipe)
 	{
-		if (_state == playercharacterState.dead && canHit) {
+		if (_state == playercharacterState.dead || !canHit) {
 			return;
 		
 		}

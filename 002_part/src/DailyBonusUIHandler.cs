@@ -62,8 +62,8 @@ public class DailyBonusUIHandler : MonoBehaviour {
 		
 
 	/// <summary>
-	/// Button argument must equal the stored streak day and the bonus must be unclaimed; any other
-	/// press does nothing.
+	/// Button argument must equal the stored streak day, or be 5 for the longer streaks that show
+	/// the day-5 card, and the bonus must be unclaimed; any other press does nothing.
 	/// </summary>
 	public void Claim(int _claimBonus){
 		switch (_claimBonus) {
@@ -115,7 +115,7 @@ public class DailyBonusUIHandler : MonoBehaviour {
 			}
 			break;
 		case 5:
-			if(mi_dayCount == 5 && mi_claimed == 0){
+			if(mi_dayCount >= 5 && mi_claimed == 0){
 				
 				_ButtonImg[4].gameObject.SetActive(false);
 				_dailyBonus.gameObject.SetActive(false);

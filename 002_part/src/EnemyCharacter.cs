@@ -249,12 +249,13 @@ public class EnemyCharacter : MonoBehaviour {
 	void ShowBlastEffect()
 	{
 		// Every death reuses one particle object, found by name, and StopBlast moves it back to
-		// the origin.
+		// the origin. The enemy stays until StopBlast has run, since a destroyed object runs no
+		// Invoke.
 		GameObject blast=GameObject.Find("BlastEffect");
 		blast.transform.position=gameObject.transform.position;
 		ParticleSystem blast2=blast.GetComponent<ParticleSystem>();
 		blast2.Play();
-		Destroy(gameObject);
+		Destroy(gameObject,0.5f);
 		Invoke("StopBlast",0.4f);
 	}
 	void StopBlast()

@@ -220,7 +220,7 @@ private float val;
         Buttons.myScript.Is_ExitCanShow = false;
         AudioManager._instance._camAudio.PlayOneShot(AudioManager._instance.levelFial);
         // The two fail counters are separate and are both cleared on a win. Five fails takes
-        // priority, so counter two is not checked on that call.
+        // priority, so counter two is checked on the next call instead.
         LevelFailCount1++;
         LevelFailCount2++;
 	 if(LevelFailCount1 == 5)
@@ -231,10 +231,10 @@ private float val;
             LevelFailCount1 = 0;
             }
         }
-        else if(LevelFailCount2 == 3)
+        else if(LevelFailCount2 >= 3)
         {
             // The skip offer comes only on the highest unlocked level while fewer than 20 are
-            // unlocked. The counter resets every third fail either way.
+            // unlocked. The counter resets on every check either way.
             if(StaticVariables.unlockedLevels == StaticVariables.selectedLevel + 1)
             {
                 if(StaticVariables.unlockedLevels < 20)

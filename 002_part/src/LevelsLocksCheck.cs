@@ -112,22 +112,22 @@ public class LevelsLocksCheck : MonoBehaviour
 		// Each step is -1000, so 13 gives -2000. Totals outside 1 to 20 leave the strip where it
 		// is.
 		if (_val == 1 || _val == 6 || _val == 11 || _val == 16 ) {
-			iTween.MoveTo(_obj, iTween.Hash("x",0,"time",0.1f,"islocal",true,"easetyle",iTween.EaseType.linear));
+			iTween.MoveTo(_obj, iTween.Hash("x",0,"time",0.1f,"islocal",true,"easetype",iTween.EaseType.linear));
 		
 		}
 		else if (_val == 2 || _val == 7 || _val == 12 || _val == 17) {
-			iTween.MoveTo(_obj, iTween.Hash("x",-1000,"time",0.1f,"islocal",true,"easetyle",iTween.EaseType.linear));
+			iTween.MoveTo(_obj, iTween.Hash("x",-1000,"time",0.1f,"islocal",true,"easetype",iTween.EaseType.linear));
 
 		}
 		else if (_val == 3 || _val == 8 || _val == 13 || _val== 18) {
-			iTween.MoveTo(_obj, iTween.Hash("x",-2000,"time",0.1f,"islocal",true,"easetyle",iTween.EaseType.linear));
+			iTween.MoveTo(_obj, iTween.Hash("x",-2000,"time",0.1f,"islocal",true,"easetype",iTween.EaseType.linear));
 
 		}
 		else if (_val == 4 || _val == 9 || _val == 14 || _val == 19) {
-			iTween.MoveTo(_obj, iTween.Hash("x",-3000,"time",0.1f,"islocal",true,"easetyle",iTween.EaseType.linear));
+			iTween.MoveTo(_obj, iTween.Hash("x",-3000,"time",0.1f,"islocal",true,"easetype",iTween.EaseType.linear));
 		}
 		else if (_val == 5 || _val == 10 || _val == 15 || _val== 20) {
-			iTween.MoveTo(_obj, iTween.Hash("x",-4000,"time",0.1f,"islocal",true,"easetyle",iTween.EaseType.linear));
+			iTween.MoveTo(_obj, iTween.Hash("x",-4000,"time",0.1f,"islocal",true,"easetype",iTween.EaseType.linear));
 
 		}
 

@@ -150,7 +150,8 @@ public class MenuManager : MonoBehaviour
 
 	/// <summary>
 	/// Static so they survive a scene reload; Start reads them and clears gotoUpgradePage and
-	/// gotostore itself, while OnTheme clears gotoLevelSelction once it has used it.
+	/// gotostore itself, while OnTheme clears gotoLevelSelction once it has used it, or Start when
+	/// it shows theme selection instead.
 	/// </summary>
 	public static bool gotoLevelSelction;
 	public static bool gotoUpgradePage;
@@ -248,6 +249,7 @@ public class MenuManager : MonoBehaviour
 				}
 				else
 				{
+					gotoLevelSelction = false;
 					OnPlayClick();
 				}
 
@@ -1125,6 +1127,7 @@ public class MenuManager : MonoBehaviour
                 
                 upgradeCost.text = _menuUnlock.glousesCosts [number].ToString ();
                 FConnectBtn.gameObject.SetActive(false);
+				Btn_Buy.gameObject.SetActive(true);
 			}
 			break;
 

@@ -30,6 +30,7 @@ public class NetworkManager : MonoBehaviour
 
     public bool doneTesting = false;
     private bool probingPublicIP = false;
+    private float timer;
     private bool useNat = false;
     public GameObject _waitText;
     private string testMessageText = "Test in progress.";
@@ -304,7 +305,6 @@ public class NetworkManager : MonoBehaviour
     {
         // Start/Poll the connection test and
         // react to the results accordingly
-        float timer = Time.time;
         // Network.TestConnection returns Undetermined while the test is still running.
         connectionTestResult = Network.TestConnection();
         switch (connectionTestResult)

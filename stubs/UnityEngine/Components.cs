@@ -108,7 +108,7 @@ namespace UnityEngine
 	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient();
-		readonly byte[] data;
+		byte[] data;
 
 		public WWW(string url)
 		{
@@ -125,6 +125,7 @@ namespace UnityEngine
 		public string error { get; private set; }
 		public byte[] bytes { get { return data; } }
 		public bool isDone { get { return true; } }
+		public void Dispose() { data = null; }
 
 		/// <summary>The decoded image; bytes that are no image give null.</summary>
 		public Texture2D texture
