@@ -3,11 +3,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of ../shared/jobs.md, run through the host's scene table.</summary>
+/// <summary>One test for each thing the game sets out to do, run through the host's scene table.</summary>
 public class JobTests : Harness
 {
 	[Fact]
-	public void Job01_BootRequestsAdStartsBillingAndAdsThenLoadsMenu()
+	public void BootRequestsAdStartsBillingAndAdsThenLoadsMenu()
 	{
 		Load("boot");
 		Wait(0.45f);
@@ -22,7 +22,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job02_UnlockSetterSeedsAndLoadsProgress_DelitUnlocksAll()
+	public void UnlockSetterSeedsAndLoadsProgress_DelitUnlocksAll()
 	{
 		Boot();
 		Assert.Equal("00000000000000000000", PlayerPrefs.GetString("unlockedStars"));
@@ -38,7 +38,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job03_DailyBonusShowsDayCardAndPaysOnce()
+	public void DailyBonusShowsDayCardAndPaysOnce()
 	{
 		Boot();
 		Assert.True(StaticVariables.isDailyBonusAvaliable);
@@ -54,7 +54,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job04_FirstLaunchIntroThenStoryThenMenu_LaterLaunchGoesStraightToMenu()
+	public void FirstLaunchIntroThenStoryThenMenu_LaterLaunchGoesStraightToMenu()
 	{
 		Boot();
 		Assert.False(Active("MenuPage"));
@@ -78,7 +78,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job05_MenuPagesFromPlayToLevelAndBackByKey()
+	public void MenuPagesFromPlayToLevelAndBackByKey()
 	{
 		Boot();
 		StaticVariables.introShown = true;
@@ -113,7 +113,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job05_StaticEntriesOpenLevelSelectionUpgradesOrStore()
+	public void StaticEntriesOpenLevelSelectionUpgradesOrStore()
 	{
 		Boot();
 		StaticVariables.introShown = true;
@@ -146,7 +146,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job06_UpgradeCategoriesShowCostAndUpgradeOrEquip()
+	public void UpgradeCategoriesShowCostAndUpgradeOrEquip()
 	{
 		Boot();
 		StaticVariables.introShown = true;
@@ -176,7 +176,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job07_FightButtonLoadsThemeSceneThroughLoading()
+	public void FightButtonLoadsThemeSceneThroughLoading()
 	{
 		Boot();
 		StaticVariables.selectedThemeNumber = 1;
@@ -191,7 +191,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job08_SceneSelectionThemesLevelsAndLocks()
+	public void SceneSelectionThemesLevelsAndLocks()
 	{
 		Load("ThemeSelection");
 		Call("Canvas", "ButtonActions", "Theme2Sel");
@@ -222,7 +222,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job09_FightScoresHitsKillsEnemiesAndCompletesLevel()
+	public void FightScoresHitsKillsEnemiesAndCompletesLevel()
 	{
 		Fight(0);
 		Assert.Equal(2, GameManager._instance.targetCount);
@@ -258,7 +258,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job10_EnemyHitsLowerHealthAndDeathFailsLevel()
+	public void EnemyHitsLowerHealthAndDeathFailsLevel()
 	{
 		Fight(0);
 		Wait(3f);
@@ -280,7 +280,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job11_TutorialAcceptsPromptedMovesThenCompletes()
+	public void TutorialAcceptsPromptedMovesThenCompletes()
 	{
 		Boot();
 		Load("SS_Level1");
@@ -323,7 +323,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job12_InGameControls()
+	public void InGameControls()
 	{
 		Fight(0);
 		float x = CharacterControl._instance.target.x;
@@ -366,7 +366,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job13_AdsSkipFirstCallThenShowUntilNoAdsBought()
+	public void AdsSkipFirstCallThenShowUntilNoAdsBought()
 	{
 		Boot();
 		GameConfigs.mee.ShowAd();
@@ -383,7 +383,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job14_PurchasesStartAndStandInAnswersUnpaid()
+	public void PurchasesStartAndStandInAnswersUnpaid()
 	{
 		Boot();
 		Call("Canvas", "ButtonActions", "NoAds");
@@ -397,7 +397,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job15_MultiplayerHostsSyncsHitsAndLeaves()
+	public void MultiplayerHostsSyncsHitsAndLeaves()
 	{
 		Boot();
 		Call("Canvas", "Buttons", "OnMultiPLayerClick");
@@ -428,7 +428,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job16_TextureLoaderGivesTextureOrNull()
+	public void TextureLoaderGivesTextureOrNull()
 	{
 		string file = System.IO.Path.GetTempFileName();
 		System.IO.File.WriteAllBytes(file, System.Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8DwHwAFBQIAX8jx0gAAAABJRU5ErkJggg=="));
@@ -447,7 +447,7 @@ public class JobTests : Harness
 	}
 
 	[Fact]
-	public void Job17_Effects()
+	public void Effects()
 	{
 		Fight(0);
 		Transform fan = Find("Helicopter").transform;
