@@ -497,16 +497,16 @@ public class CharacterControl : MonoBehaviour
 			return;
 		}
         
-        int packet = 0;
+        int damageTaken = 0;
         if (GameManager._instance.currentShield != 0) {
             // Integer division, so 25 damage against shield 2 takes 12; shield 0 takes the full
             // amount.
-            packet = val / GameManager._instance.currentShield;
+            damageTaken = val / GameManager._instance.currentShield;
         } else {
-            packet = val; 
+            damageTaken = val; 
         }
         
-        playerhealthVal -= packet;
+        playerhealthVal -= damageTaken;
         
 		// Health can drop below zero, but fillAmount clamps the bar at 0.
 		GameManager._instance._uiManager.playerHealth.fillAmount = playerhealthVal / 100f;

@@ -10,9 +10,9 @@ public class DailyBonusScript : MonoBehaviour {
 	// Use this for initialization
 
 	void Awake () {
-		if (!PlayerPrefs.HasKey (StaticVariables._dailyBonusStrin)) { //when it is 1st time
+		if (!PlayerPrefs.HasKey (StaticVariables._dailyBonusDate)) { //when it is 1st time
 			StaticVariables.isDailyBonusAvaliable=true;
-			PlayerPrefs.SetString(StaticVariables._dailyBonusStrin,DateTime.Today.ToString());
+			PlayerPrefs.SetString(StaticVariables._dailyBonusDate,DateTime.Today.ToString());
 			PlayerPrefs.SetInt(StaticVariables._dailyBonusDaysCount,1);
 			PlayerPrefs.SetInt(StaticVariables._dailyBonusClaimed,0); //_dailyBonusClaimed 1 means claimed,0 means not claimed
 			
@@ -23,7 +23,7 @@ public class DailyBonusScript : MonoBehaviour {
 			DateTime cur_date = DateTime.Today;
 			// The stored date is always midnight from DateTime.Today, so the difference is a whole
 			// number of days.
-			DateTime last_date = DateTime.Parse(PlayerPrefs.GetString(StaticVariables._dailyBonusStrin));
+			DateTime last_date = DateTime.Parse(PlayerPrefs.GetString(StaticVariables._dailyBonusDate));
 			
 			// Get duration
 			TimeSpan dayDif = cur_date - last_date;
@@ -61,7 +61,7 @@ public class DailyBonusScript : MonoBehaviour {
 			
 			// Saving today every launch means the next comparison is against the most recent open,
 			// not the last claim.
-			PlayerPrefs.SetString(StaticVariables._dailyBonusStrin,cur_date.ToString());
+			PlayerPrefs.SetString(StaticVariables._dailyBonusDate,cur_date.ToString());
 			PlayerPrefs.SetInt(StaticVariables._dailyBonusDaysCount,current_Daycount);
 		}
 	}

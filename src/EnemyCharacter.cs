@@ -103,20 +103,20 @@ public class EnemyCharacter : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// Movement runs every frame. The rest of this method only changes the target, and MovePlayer
+	/// Movement runs every frame. The rest of this method only changes the target, and MoveToTarget
 	/// then walks toward it.
 	/// </summary>
 	void Update () 
 	{
-		MovePlayer();
+		MoveToTarget();
 		if(EnemyManager._instance.selectedEnemy==this)
 		{
 			if(!gotHit && !dead)
 			{
 				
 				
-				float val=Vector3.Distance(player.transform.position,transform.position);
-				if(val<2)
+				float playerDistance=Vector3.Distance(player.transform.position,transform.position);
+				if(playerDistance<2)
 				{
 					if(healthVal>0)
 						StartAttack();
@@ -216,7 +216,7 @@ public class EnemyCharacter : MonoBehaviour {
 			}
 			_self.SetTrigger("Dead");
 			_self.SetBool("Run",false);
-			// Once dead is set, MovePlayer and the attack logic in Update stop.
+			// Once dead is set, MoveToTarget and the attack logic in Update stop.
 			dead=true;
 			CharacterControl._instance.selectedEnemyHealth=0;
 			GetComponent<CharacterController>().enabled=false;
@@ -253,8 +253,8 @@ public class EnemyCharacter : MonoBehaviour {
 		// Invoke.
 		GameObject blast=GameObject.Find("BlastEffect");
 		blast.transform.position=gameObject.transform.position;
-		ParticleSystem blast2=blast.GetComponent<ParticleSystem>();
-		blast2.Play();
+		ParticleSystem blastParticles=blast.GetComponent<ParticleSystem>();
+		blastParticles.Play();
 		Destroy(gameObject,0.5f);
 		Invoke("StopBlast",0.4f);
 	}
@@ -262,16 +262,16 @@ public class EnemyCharacter : MonoBehaviour {
 	{
 		GameObject blast=GameObject.Find("BlastEffect");
 		blast.transform.position=new Vector3(0,0,0);
-		ParticleSystem blast2=blast.GetComponent<ParticleSystem>();
-		blast2.Stop();
+		ParticleSystem blastParticles=blast.GetComponent<ParticleSystem>();
+		blastParticles.Stop();
 	}
 	IEnumerator changeAlpha()
 	{
-		float val=1;
-		while(val>0)
+		float alpha=1;
+		while(alpha>0)
 		{
-			mat.color=new Color(0.5f,0.5f,0.5f,val);
-			val-=Time.deltaTime*2;
+			mat.color=new Color(0.5f,0.5f,0.5f,alpha);
+			alpha-=Time.deltaTime*2;
 			yield return new WaitForSeconds(0.2f);
 		}
 		Destroy(gameObject);
@@ -310,7 +310,7 @@ public class EnemyCharacter : MonoBehaviour {
 		
 		dead=true;
 	}
-	void MovePlayer()
+	void MoveToTarget()
 	{
 		if(dead)
 			return;

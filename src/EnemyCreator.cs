@@ -16,7 +16,7 @@ public class EnemyCreator : MonoBehaviour {
 	public float waitTime;
 	public int selectedTexture;
 	public int selectedWeapon;
-	GameObject _ob;
+	GameObject _enemyObject;
 	// Use this for initialization
 	void Start () {
 		Vector3 pos;
@@ -30,28 +30,28 @@ public class EnemyCreator : MonoBehaviour {
 			{
 				// On the right the enemy spawns 6 units away, or 3 during the tutorial. On the
 				// left it is always 6.
-				_ob=Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],pos+new Vector3(6,-y,z),Quaternion.identity) as GameObject;
+				_enemyObject=Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],pos+new Vector3(6,-y,z),Quaternion.identity) as GameObject;
 			}
 			else
 			{
-				_ob=Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],pos-new Vector3(6,y,z),Quaternion.identity) as GameObject;
+				_enemyObject=Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],pos-new Vector3(6,y,z),Quaternion.identity) as GameObject;
 			}
 		}
 		else
 		{
 			if(fromRight)
 			{
-				_ob=Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],pos+new Vector3(3,-y,z),Quaternion.identity) as GameObject;
+				_enemyObject=Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],pos+new Vector3(3,-y,z),Quaternion.identity) as GameObject;
 			}
 			else
 			{
-				_ob=Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],pos-new Vector3(6,y,z),Quaternion.identity) as GameObject;
+				_enemyObject=Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],pos-new Vector3(6,y,z),Quaternion.identity) as GameObject;
 			}
 		}
 
 		// The fields below are set before the enemy's Start runs, because Unity calls Start later,
 		// not inside Instantiate.
-		EnemyCharacter _enemy=_ob.GetComponent<EnemyCharacter>();
+		EnemyCharacter _enemy=_enemyObject.GetComponent<EnemyCharacter>();
 		// Each spawn adds 0.5, so later enemies wait further out. Starting from 0, the first waits
 		// at 6.5 and the second at 7.
 		EnemyManager.demoCount+=0.5f;

@@ -27,7 +27,7 @@ public LevelsManager _levelManager;
 	public int targetTime;
 	public int currentStrength;
 	public int currentShield;
-private float val;
+private float hitRatio;
 
 	private float gameTime;
 	private float startTimeofGame;
@@ -84,7 +84,7 @@ private float val;
 		currentStrength = StaticVariables.currentglouse + ( (StaticVariables.currentPower)/2 );
 		currentShield =   StaticVariables.currentJacket;
 		gotStars = 0;
-		val = 0;
+		hitRatio = 0;
     }
 		
 	public void IncreaseScore(bool fromLeg)
@@ -285,22 +285,22 @@ private float val;
 		// Hits as a fraction of targetHits. For example, 6 hits of 10 gives 0.6, which lights star
 		// one but not star two, because every threshold is a strict "greater than". Stars are only
 		// ever switched on here, never off.
-		val =((float)currentHits/(float)targetHits);
-        _uiManager.scoreBarDown.fillAmount = val;
-			if(val > 0.2f)
+		hitRatio =((float)currentHits/(float)targetHits);
+        _uiManager.scoreBarDown.fillAmount = hitRatio;
+			if(hitRatio > 0.2f)
 			{
 				 if(!_uiManager.stars[0].enabled)
 				{
 					_uiManager.stars[0].enabled = true;
 				}
-				if( val> 0.6f)
+				if( hitRatio> 0.6f)
 				{
 					if(!_uiManager.stars[1].enabled)
 				    {
 					   _uiManager.stars[1].enabled = true;
 				   }
 				}
-				if(val > 0.9f)
+				if(hitRatio > 0.9f)
 				{
 					if(!_uiManager.stars[2].enabled)
 				   { 

@@ -7,7 +7,7 @@ using UnityEngine;
 public class HandCollider : MonoBehaviour {
 	public bool enemy;
 	public bool leg;
-	private CharacterControl _instance;
+	private CharacterControl _character;
 	public EnemyCharacter _enemyChar;
 	private bool gotHit;
 	/// <summary>
@@ -19,7 +19,7 @@ public class HandCollider : MonoBehaviour {
 	void Start () {
 
 		if (!enemy) {
-			_instance = transform.GetComponentInParent<CharacterControl>();
+			_character = transform.GetComponentInParent<CharacterControl>();
 		} else {
 			_enemyChar = transform.GetComponentInParent<EnemyCharacter>();
 		}
@@ -33,9 +33,9 @@ public class HandCollider : MonoBehaviour {
 				// itself.
 				if (_obj.tag != transform.gameObject.transform.root.tag) {
 					if (_obj.tag == "Enemy") {
-						Vector3 _temp = transform.position;
+						Vector3 _effectPos = transform.position;
 						if (!leg) {
-							_temp.z = CharacterControl._instance.transform.position.z - 0.5f;
+							_effectPos.z = CharacterControl._instance.transform.position.z - 0.5f;
 							AudioManager._instance._camAudio.PlayOneShot (AudioManager._instance.Hit1);
 							AudioManager._instance._camAudio.PlayOneShot (AudioManager._instance.enemyReaction1);
 						} else {
@@ -43,24 +43,24 @@ public class HandCollider : MonoBehaviour {
 							// Compares the quaternion's y component, not an angle; a negative
 							// value puts the effect one unit left of the player.
 							if (CharacterControl._instance.transform.rotation.y < 0) {
-								_temp.x = CharacterControl._instance.transform.position.x - 1f;
+								_effectPos.x = CharacterControl._instance.transform.position.x - 1f;
 							} else {
-								_temp.x = CharacterControl._instance.transform.position.x + 1f;
+								_effectPos.x = CharacterControl._instance.transform.position.x + 1f;
 							}
-							_temp.z = CharacterControl._instance.transform.position.z - 0.5f;
+							_effectPos.z = CharacterControl._instance.transform.position.z - 0.5f;
 							AudioManager._instance._camAudio.PlayOneShot (AudioManager._instance.kick1);
 							AudioManager._instance._camAudio.PlayOneShot (AudioManager._instance.enemyReaction2);
 						}
 
 
 						if(!specialHit)
-							Instantiate (GameManager._instance._hitParticle1, _temp, Quaternion.identity);
+							Instantiate (GameManager._instance._hitParticle1, _effectPos, Quaternion.identity);
 						else 
 						{
-							Instantiate (GameManager._instance._specialHitEffect, _temp, Quaternion.identity);
+							Instantiate (GameManager._instance._specialHitEffect, _effectPos, Quaternion.identity);
 							specialHit = false;
 						}
-						Instantiate (GameManager._instance.scorePopUpeffect, _temp, Quaternion.identity);
+						Instantiate (GameManager._instance.scorePopUpeffect, _effectPos, Quaternion.identity);
 
 
 
@@ -68,7 +68,7 @@ public class HandCollider : MonoBehaviour {
 						GameManager._instance.IncreaseScore (leg);
 						// Uses the player's CharacterControl found in Start, so this needs a
 						// CharacterControl parent.
-						_obj.GetComponent<EnemyCharacter> ().GotHit (_instance.selectedKick, _instance.damage);
+						_obj.GetComponent<EnemyCharacter> ().GotHit (_character.selectedKick, _character.damage);
 					}
 				}
 			} else {
@@ -97,9 +97,9 @@ public class HandCollider : MonoBehaviour {
 			// other object's name contains "Player".
 			if (_obj.transform != transform.root.transform) {
 				if (_obj.name.Contains ("Player")) {
-					_instance.GotHitMultiPlayer (true);
+					_character.GotHitMultiPlayer (true);
 				} else {
-					_instance.GotHitMultiPlayer (false);
+					_character.GotHitMultiPlayer (false);
 				}
 			}
 		}

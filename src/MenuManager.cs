@@ -1059,10 +1059,10 @@ public class MenuManager : MonoBehaviour
 		{
 			stars [i].enabled = false;
 		}
-		int temp = StaticVariables.selectedLevel - StaticVariables.selectedThemeNumber * 5;
-		Debug.Log ("CameInside" + temp);
+		int levelInTheme = StaticVariables.selectedLevel - StaticVariables.selectedThemeNumber * 5;
+		Debug.Log ("CameInside" + levelInTheme);
 
-		levelNo.text = string.Empty + (temp + 1);
+		levelNo.text = string.Empty + (levelInTheme + 1);
 		// unlockedStars holds one digit per level; that digit is the star count and bounds the
 		// loop over stars, which the clearing loop treats as three entries.
 		int noOfStars = int.Parse (StaticVariables.unlockedStars [StaticVariables.selectedLevel].ToString ());

@@ -176,10 +176,10 @@ public class NetworkManager : MonoBehaviour
     {
         int number2 = number;
         // spawnZones needs at least two entries, one for each side.
-        Transform position = spawnZones[number2];
+        Transform spawnZone = spawnZones[number2];
 
         // Network.Instantiate creates the fighter on every peer in group 0, owned by this peer.
-        GameObject player = Network.Instantiate(playerObject, position.transform.position, Quaternion.identity, 0) as GameObject;
+        GameObject player = Network.Instantiate(playerObject, spawnZone.transform.position, Quaternion.identity, 0) as GameObject;
         player.name = "Player" + number;
         // Only the joining client hides the wait text when it spawns. The host hides it in
         // OnPlayerConnected.
@@ -200,10 +200,10 @@ public class NetworkManager : MonoBehaviour
     //-----------------------------------------------
     void DestroyCurrentButtons()
     {
-        ServerButtonHandler[] rb = GameObject.FindObjectsOfType<ServerButtonHandler>();
-        foreach (ServerButtonHandler r in rb)
+        ServerButtonHandler[] buttons = GameObject.FindObjectsOfType<ServerButtonHandler>();
+        foreach (ServerButtonHandler button in buttons)
         {
-            Destroy(r.gameObject);
+            Destroy(button.gameObject);
         }
     }
 

@@ -2,17 +2,17 @@ using UnityEngine;
 
 public class ServerButtonHandler : MonoBehaviour
 {
-	NetworkManager nm;
+	NetworkManager networkManager;
 	public int serverNumber = -1;
 	
 	void Awake ()
 	{
 		// NetWorkGameManager.Instance must already exist when this Awake runs.
-		nm = NetWorkGameManager.Instance.GetComponent<NetworkManager>();
+		networkManager = NetWorkGameManager.Instance.GetComponent<NetworkManager>();
 	}
 	
 	public void JoinServer()
 	{
-		nm.JoinServer(serverNumber);
+		networkManager.JoinServer(serverNumber);
 	}
 }

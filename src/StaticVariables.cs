@@ -43,7 +43,7 @@ public static class StaticVariables
     public static string tutoShown;
 
     public static string _dailyBonusDaysCount = "DailyBonusDaysCount";
-    public static string _dailyBonusStrin = "DailyBonusDate";
+    public static string _dailyBonusDate = "DailyBonusDate";
     public static string _dailyBonusClaimed = "DailyBonusClaimed";
 
     public static bool isDailyBonusAvaliable;

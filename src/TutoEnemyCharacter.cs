@@ -1,7 +1,7 @@
 /*
  * Drives one tutorial enemy through its whole life. Start picks its skin from the EnemyManager
  * texture arrays, turns it toward the player and sets a first target point beside the player on
- * its own side. Each frame, MovePlayer walks it toward that target and sets the Run or BackRun
+ * its own side. Each frame, MoveToTarget walks it toward that target and sets the Run or BackRun
  * animator bool. Update then re-pins target.x to the player while the enemy is neither hit nor
  * dead. GotHit, called from outside, lowers healthVal, plays a reaction or death animation and
  * copies the health to CharacterControl. On death it schedules AfterDead to destroy the object.
@@ -132,7 +132,7 @@ public class TutoEnemyCharacter : MonoBehaviour {
 	{
 		 // Movement runs before the target refresh below, so each frame moves toward the target
 		 // left by the previous frame.
-		 MovePlayer();
+		 MoveToTarget();
 		if(!gotHit && !dead)
 		{
 			if(fromLeft)
@@ -215,7 +215,7 @@ public class TutoEnemyCharacter : MonoBehaviour {
 			}
 			_self.SetTrigger("Dead");
 			_self.SetBool("Run",false);
-			// Setting dead stops both MovePlayer and the target tracking in Update.
+			// Setting dead stops both MoveToTarget and the target tracking in Update.
 			dead = true;
 			CharacterControl._instance.selectedEnemyHealth = 0.0f;
 			// Disabling the CharacterController takes the body out of collisions while the death
@@ -259,7 +259,7 @@ public class TutoEnemyCharacter : MonoBehaviour {
 	/// <summary>
 	/// Sets animator state and position from the target; does nothing once dead.
 	/// </summary>
-	void MovePlayer()
+	void MoveToTarget()
 	{
 		if(dead)
 		{

@@ -16,14 +16,14 @@ public class WWWTextureLoader : MonoBehaviour {
 	public void LoadTexture(string url)
 	{
 		_url = url;
-		StartCoroutine(this.LoadCoroutin());
+		StartCoroutine(this.LoadCoroutine());
 	}
 
 	/// <summary>
 	/// OnLoad fires once per load, with null instead of a texture when the request reports an
 	/// error.
 	/// </summary>
-	IEnumerator LoadCoroutin() {
+	IEnumerator LoadCoroutine() {
 		var www = new WWW(_url);
 		yield return www;
 		if (www.error == null) {

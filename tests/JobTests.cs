@@ -419,7 +419,7 @@ public class JobTests : Harness
 		Call("NetworkManager", "NetworkManager", "ServerPort", "7001");
 		Call("NetworkManager", "NetworkManager", "MaxPlayers", "2");
 		Assert.Equal("7001", Get<NetworkManager>("NetworkManager").advancedSettings.serverPort);
-		Assert.NotNull(typeof(ServerButtonHandler).GetField("nm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Get<ServerButtonHandler>("ServerButton")));
+		Assert.NotNull(typeof(ServerButtonHandler).GetField("networkManager", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Get<ServerButtonHandler>("ServerButton")));
 		Call("NetworkManager", "NetworkManager", "Disconnect");
 		Engine.Step();
 		Assert.Equal("Loading", Engine.CurrentScene);

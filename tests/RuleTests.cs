@@ -11,7 +11,7 @@ public class RuleTests : Harness
 {
 	static void MenuWithBonus(int daysAgo, int count, int claimed)
 	{
-		PlayerPrefs.SetString(StaticVariables._dailyBonusStrin, DateTime.Today.AddDays(-daysAgo).ToString());
+		PlayerPrefs.SetString(StaticVariables._dailyBonusDate, DateTime.Today.AddDays(-daysAgo).ToString());
 		PlayerPrefs.SetInt(StaticVariables._dailyBonusDaysCount, count);
 		PlayerPrefs.SetInt(StaticVariables._dailyBonusClaimed, claimed);
 		StaticVariables.isDailyBonusAvaliable = false;
