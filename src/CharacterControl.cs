@@ -222,9 +222,7 @@ public class CharacterControl : MonoBehaviour
 		} 
        
 
-        float _speed = speed * Time.deltaTime;
-
-		transform.position = Vector3.MoveTowards (transform.position, target, _speed);
+		transform.position = Vector3.MoveTowards (transform.position, target, speed * Time.deltaTime);
     }
 
 	void SetControlValue(bool value)
@@ -434,7 +432,7 @@ public class CharacterControl : MonoBehaviour
 
 				selectedKick = kicks.FinishMoveHands;
 				HandCollider.specialHit = true;
-				UnityEngine.Time.timeScale = 0.5f;
+				Time.timeScale = 0.5f;
 
 			}
 			else

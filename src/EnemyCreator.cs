@@ -30,22 +30,22 @@ public class EnemyCreator : MonoBehaviour {
 			{
 				// On the right the enemy spawns 6 units away, or 3 during the tutorial. On the
 				// left it is always 6.
-				_enemyObject=Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],pos+new Vector3(6,-y,z),Quaternion.identity) as GameObject;
+				_enemyObject=Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],pos+new Vector3(6,-y,z),Quaternion.identity);
 			}
 			else
 			{
-				_enemyObject=Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],pos-new Vector3(6,y,z),Quaternion.identity) as GameObject;
+				_enemyObject=Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],pos-new Vector3(6,y,z),Quaternion.identity);
 			}
 		}
 		else
 		{
 			if(fromRight)
 			{
-				_enemyObject=Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],pos+new Vector3(3,-y,z),Quaternion.identity) as GameObject;
+				_enemyObject=Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],pos+new Vector3(3,-y,z),Quaternion.identity);
 			}
 			else
 			{
-				_enemyObject=Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],pos-new Vector3(6,y,z),Quaternion.identity) as GameObject;
+				_enemyObject=Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],pos-new Vector3(6,y,z),Quaternion.identity);
 			}
 		}
 

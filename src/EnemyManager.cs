@@ -124,16 +124,15 @@ public class EnemyManager : MonoBehaviour
     public void CreateEnemy(enemyType _type, bool fromRight)
     {
         Vector3 playerpos = CharacterControl._instance.transform.position;
-        int _tyPe = (int)_type;
         // Integer Range excludes the upper bound, so spawns land 5 to 7 units from the player.
         int spawnDistance = Random.Range(5,8);
         if (fromRight)
         {
-            Instantiate(_enemisPrefab[_tyPe], playerpos + new Vector3(spawnDistance, -.15f, 0), Quaternion.identity);
+            Instantiate(_enemisPrefab[(int)_type], playerpos + new Vector3(spawnDistance, -.15f, 0), Quaternion.identity);
         }
         else
         {
-            Instantiate(_enemisPrefab[_tyPe], playerpos - new Vector3(spawnDistance, .15f, 0), Quaternion.identity);
+            Instantiate(_enemisPrefab[(int)_type], playerpos - new Vector3(spawnDistance, .15f, 0), Quaternion.identity);
         }
         // Target selection waits one second so the new enemy can add itself to the list first.
         Invoke("After", 1);

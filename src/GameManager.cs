@@ -285,7 +285,7 @@ private float hitRatio;
 		// Hits as a fraction of targetHits. For example, 6 hits of 10 gives 0.6, which lights star
 		// one but not star two, because every threshold is a strict "greater than". Stars are only
 		// ever switched on here, never off.
-		hitRatio =((float)currentHits/(float)targetHits);
+		hitRatio =((float)currentHits/targetHits);
         _uiManager.scoreBarDown.fillAmount = hitRatio;
 			if(hitRatio > 0.2f)
 			{

@@ -457,8 +457,7 @@ public class MenuManager : MonoBehaviour
 		target = defaultTarget;
 		followSpeed = 0.5f;
 		
-		string temp = PlayerPrefs.GetString("IntroTextShown");
-		if (temp != "true")
+		if (PlayerPrefs.GetString("IntroTextShown") != "true")
 		{
 			Invoke ("AfterDelay", 1.8f);
 		}
@@ -1158,8 +1157,7 @@ break;
 	{
 		if ((StaticVariables.selectedLevel + 1) < StaticVariables.unlockedLevels)
 		{
-			int temp = StaticVariables.selectedLevel + 1;
-			SetLevelDetails (temp);
+			SetLevelDetails (StaticVariables.selectedLevel + 1);
 		}
 	}
 	
@@ -1167,8 +1165,7 @@ break;
 	{
 		if (StaticVariables.selectedLevel > 0)
 		{
-			int temp = StaticVariables.selectedLevel-1;
-			SetLevelDetails (temp);
+			SetLevelDetails (StaticVariables.selectedLevel-1);
 		}
 	}
 	
@@ -1209,7 +1206,7 @@ break;
 			nextLevel.interactable = true;
 		}
 		
-		for (int i = 0; i < (5); i++)
+		for (int i = 0; i < 5; i++)
 		{
 			if (i == (number - StaticVariables.selectedThemeNumber * 5))
 			{

@@ -174,9 +174,8 @@ public class NetworkManager : MonoBehaviour
     //-----------------------------------------------
     void SpawnPlayer(int number)
     {
-        int number2 = number;
         // spawnZones needs at least two entries, one for each side.
-        Transform spawnZone = spawnZones[number2];
+        Transform spawnZone = spawnZones[number];
 
         // Network.Instantiate creates the fighter on every peer in group 0, owned by this peer.
         GameObject player = Network.Instantiate(playerObject, spawnZone.transform.position, Quaternion.identity, 0) as GameObject;

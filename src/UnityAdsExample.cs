@@ -9,9 +9,7 @@ public class UnityAdsExample : MonoBehaviour
 
 	void Start() 
 	{
-		string gameId = null;
-
-		gameId = androidGameId;
+		string gameId = androidGameId;
 		// Skips unsupported platforms and avoids initializing twice if this Start runs again.
 		if (Advertisement.isSupported && !Advertisement.isInitialized) 
 		{
