@@ -54,14 +54,14 @@ public class EnemyCreator : MonoBehaviour {
 		EnemyCharacter _enemy=_enemyObject.GetComponent<EnemyCharacter>();
 		// Each spawn adds 0.5, so later enemies wait further out. Starting from 0, the first waits
 		// at 6.5 and the second at 7.
-		EnemyManager.demoCount+=0.5f;
+		EnemyManager.spawnSpacing+=0.5f;
 		_enemy.strength=hitPower;
 		_enemy.canMoveBackFor=canGoBackFor;
 		_enemy.weaponIsThere=withWeapon;
 		_enemy._type=_type;
 		_enemy.selectedTextureType=selectedTexture;
 		_enemy.player=CharacterControl._instance.transform;
-		_enemy.distance=6+EnemyManager.demoCount;
+		_enemy.distance=6+EnemyManager.spawnSpacing;
 		_enemy.waitTime=waitTime;
 		_enemy.selectedWeapon=selectedWeapon;
 	}

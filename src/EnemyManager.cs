@@ -10,7 +10,7 @@ public class EnemyManager : MonoBehaviour
     public Mesh[] weaponMeshes;
     public Texture[] _enemy1, _enemy2, _enemy3, _enemy4, _enemy5, _enemy5Shirts;
     public GameObject[] _enemisPrefab;
-    public static float demoCount;
+    public static float spawnSpacing;
     /// <summary>
     /// First enabled instance becomes the shared one; a second enabled instance is left
     /// unregistered.
@@ -47,7 +47,7 @@ public class EnemyManager : MonoBehaviour
     /// </summary>
     void After()
     {
-        demoCount = 0;
+        spawnSpacing = 0;
         // With no enemies yet, nothing is selected and the previous target stays.
         if (_enemies.Count == 0)
             return;
